@@ -1,0 +1,8 @@
+namespace LanraTix.Models
+{
+    public class UserPasswordDto
+    {
+        public int CustomerNo { get; set; }
+        public int Password { get; set; }
+    }
+}
