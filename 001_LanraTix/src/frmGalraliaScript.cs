@@ -1346,8 +1346,8 @@ namespace LanraTix
                 if (scriptFailed != true)
                 {
                     int ActivationID = Convert.ToInt32(dataGridView1.SelectedRows[0].Cells[0].Value);
-                    string maxRuns = dataGridView1.SelectedRows[0].Cells[6].Value.ToString();
-                    int Runs = Convert.ToInt32(dataGridView1.SelectedRows[0].Cells[7].Value);
+                    string maxRuns = dataGridView1.SelectedRows[0].Cells[7].Value.ToString();
+                    int Runs = Convert.ToInt32(dataGridView1.SelectedRows[0].Cells[8].Value);
 
                     runScript2(execScript, ActivationID, maxRuns, Runs);
                 }

@@ -7,7 +7,7 @@ namespace TaltaLio
     public class ConnectToSQLServer
     {
         //connection string for SQL-serveren  med Windows autentisering
-        public SqlConnection connectToSQLServerWithWindowsAuthentication(string servername, string instance, string database, out string error)
+        public SqlConnection connectToSQLServerWithWindowsAuthentication(string servername, string instance, string database, ref string error)
         {
             error = "";
             //tilkoblingsstring for SQL-serveren
@@ -27,7 +27,7 @@ namespace TaltaLio
         }
 
         //connection string for SQL-serveren  uten Windows autentisering
-        public SqlConnection connectToSQLServerWithOutWindowsAuthentication(string servername, string instance, string database, string username, string password, out string error)
+        public SqlConnection connectToSQLServerWithOutWindowsAuthentication(string servername, string instance, string database, string username, string password, ref string error)
         {
             error = "";
             //tilkoblingsstring for SQL-serveren
@@ -46,7 +46,7 @@ namespace TaltaLio
             return thisConnection;
         }
 
-        public SqlConnection connectToSQLServerWithGalraliaAuthentication(string servername, string instance, string database, out string error)
+        public SqlConnection connectToSQLServerWithGalraliaAuthentication(string servername, string instance, string database, ref string error)
         {
             error = "";
             //tilkoblingsstring for SQL-serveren
@@ -64,7 +64,7 @@ namespace TaltaLio
             return thisConnection;
         }
 
-        public System.Data.DataSet runSelectScriptLocal(string script, SqlConnection thisConnection, out string error)
+        public System.Data.DataSet runSelectScriptLocal(string script, SqlConnection thisConnection, ref string error)
         {
             error = "";
             System.Data.DataSet thisDTM = new System.Data.DataSet();

@@ -14,7 +14,7 @@ namespace Persistence.Tools
 
     public static class CustomSqlCommand
     {
-        public static void ExecuteCommand(DbContext context, string query, List<CustomQueryParameter> parameters = null, bool storedProcedure = false)
+        public static void ExecuteCommand(DbContext context, string query, List<CustomQueryParameter> sqlParam = null, bool storedProcedure = false)
         {
             // Opens a separate SqlConnection from the context's connection string, so the command
             // runs outside any transaction the context holds.
@@ -27,7 +27,7 @@ namespace Persistence.Tools
                     {
                         command.CommandType = CommandType.StoredProcedure;
                     }
-                    CheckAddParameters(parameters, command);
+                    CheckAddParameters(sqlParam, command);
                     // Only this method can run a stored procedure; ExecuteDataSetCommand always
                     // sends the query as text.
                     command.ExecuteNonQuery();
@@ -35,13 +35,13 @@ namespace Persistence.Tools
             }
         }
 
-        public static DataSet ExecuteDataSetCommand(DbContext context, string query, List<CustomQueryParameter> parameters = null)
+        public static DataSet ExecuteDataSetCommand(DbContext context, string query, List<CustomQueryParameter> sqlParam = null)
         {
             var datasetRetorno = new DataSet();
             using (SqlConnection connection = new SqlConnection(context.Database.GetDbConnection().ConnectionString))
             using (SqlCommand command = new SqlCommand(query, connection))
             {
-                CheckAddParameters(parameters, command);
+                CheckAddParameters(sqlParam, command);
                 using (SqlDataAdapter adapter = new SqlDataAdapter())
                 {
                     adapter.SelectCommand = command;
