@@ -11,11 +11,15 @@ namespace Backend.Tests
     /// <summary>A new central database on the SQL Server stand-in, with the schema that ships with Persistence.</summary>
     public class CentralDatabase
     {
-        public CentralDatabase()
+        /// <summary>The named database as it is, or a new one with the schema.</summary>
+        public CentralDatabase(string name = null)
         {
-            Name = "Test" + Guid.NewGuid().ToString("N");
+            Name = name ?? "Test" + Guid.NewGuid().ToString("N");
             ConnectionString = $"Data Source=localhost\\GALRALIA;database={Name};User Id=ScriptTool2018;Password=test";
-            Execute(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "GalraliaScriptTool.sql")));
+            if (name == null)
+            {
+                Execute(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "GalraliaScriptTool.sql")));
+            }
         }
 
         public string Name { get; }
