@@ -20,7 +20,7 @@ namespace Galralia.Mind
 
     public class Client
     {
-        public const string CasesFileVariable = "GALRALIA_MIND_CASES";
+        private const string CasesFileVariable = "GALRALIA_MIND_CASES";
 
         private readonly string _casesFile;
 

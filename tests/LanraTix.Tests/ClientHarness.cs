@@ -8,6 +8,10 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
+
+// The UI tests share one process's message boxes: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace LanraTix.Tests
 {
@@ -77,27 +81,60 @@ namespace LanraTix.Tests
     }
 
     /// <summary>
-    /// The real client form on its own UI thread, shown as the program shows it. A WinForms timer
-    /// closes every message box that opens and keeps its text.
+    /// Runs UI code on its own STA thread, where a WinForms timer closes every message box that
+    /// opens and keeps its text.
     /// </summary>
-    public class Client
+    public static class MessageBoxes
     {
         private static readonly FieldInfo MessageText = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)
             ?.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
 
+        public static List<string> Closed(Action body, List<string> messages = null)
+        {
+            messages = messages ?? new List<string>();
+            Exception failure = null;
+            var thread = new Thread(() =>
+            {
+                var closer = new System.Windows.Forms.Timer { Interval = 50 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        messages.Add((string)MessageText.GetValue(box));
+                        box.Close();
+                    }
+                };
+                closer.Start();
+                try
+                {
+                    body();
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+                closer.Stop();
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
+            return messages;
+        }
+    }
+
+    /// <summary>The real client form, shown as the program shows it, its message boxes closed and kept.</summary>
+    public class Client
+    {
         public frmGalraliaScript Form { get; private set; }
 
         public List<string> Messages { get; } = new List<string>();
 
         public static void Run(Action<Client> test)
         {
-            Exception failure = null;
-            var thread = new Thread(() =>
+            var client = new Client();
+            MessageBoxes.Closed(() =>
             {
-                var client = new Client();
-                var closer = new System.Windows.Forms.Timer { Interval = 50 };
-                closer.Tick += (s, e) => client.CloseMessageBoxes();
-                closer.Start();
                 try
                 {
                     client.Form = new frmGalraliaScript();
@@ -105,30 +142,12 @@ namespace LanraTix.Tests
                     Application.DoEvents();
                     test(client);
                 }
-                catch (Exception ex)
-                {
-                    failure = ex;
-                }
                 finally
                 {
-                    closer.Stop();
                     client.Form?.Close();
                     client.Form?.sp.Close();
                 }
-            });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            thread.Join();
-            if (failure != null) ExceptionDispatchInfo.Capture(failure).Throw();
-        }
-
-        private void CloseMessageBoxes()
-        {
-            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-            {
-                Messages.Add((string)MessageText.GetValue(box));
-                box.Close();
-            }
+            }, client.Messages);
         }
 
         public T Find<T>(string name) where T : Control => (T)Form.Controls.Find(name, true).First();
