@@ -1,3 +1,4 @@
+// Part of the SQL Server stand-in (see Program.cs): the T-SQL that SQLite lacks.
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;

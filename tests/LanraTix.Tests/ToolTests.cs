@@ -26,7 +26,7 @@ namespace LanraTix.Tests
             Assert.Equal(new[] { "Customer_name", "VARCHAR", "50" }, new[] { p[0, 0], p[0, 1], p[0, 2] });
             Assert.Equal(new[] { "Amount", "NUMERIC", "6,2" }, new[] { p[1, 0], p[1, 1], p[1, 2] });
             Assert.Equal(new[] { "From", "INT", "" }, new[] { p[2, 0], p[2, 1], p[2, 2] });
-            Assert.Equal(0, new GetParametersFromScript().getParametersFromScript("select 1\nselect 2").Length);
+            Assert.Empty(new GetParametersFromScript().getParametersFromScript("select 1\nselect 2"));
         }
 
         [Fact]
