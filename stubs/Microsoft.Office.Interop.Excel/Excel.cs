@@ -10,7 +10,7 @@ namespace Microsoft.Office.Interop.Excel
 {
     public enum XlFileFormat { xlWorkbookNormal = -4143 }
 
-    public enum XlSaveAsAccessMode { xlNoChange = 1, xlShared = 2, xlExclusive = 3 }
+    public enum XlSaveAsAccessMode { xlNoChange = 1, xlExclusive = 3 }
 
     public enum XlWBATemplate { xlWBATWorksheet = -4167 }
 
@@ -148,11 +148,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public object Value2
         {
-            get
-            {
-                object value;
-                return _sheet.Values.TryGetValue(Tuple.Create(Row, Column), out value) ? value : null;
-            }
             set
             {
                 var values = value as object[,];

@@ -45,10 +45,11 @@ namespace SqlServerStandIn
         private static string TranslateFunctions(string sql)
         {
             var result = new StringBuilder();
+            List<string> parts = Split(sql);
             int position = 0;
             while (true)
             {
-                Match match = NextOutsideLiterals(FunctionCall, sql, position);
+                Match match = NextOutsideLiterals(FunctionCall, sql, parts, position);
                 if (match == null)
                 {
                     return result.Append(sql, position, sql.Length - position).ToString();
@@ -78,11 +79,11 @@ namespace SqlServerStandIn
             return length == null ? $"CAST({expression} AS TEXT)" : $"substr(CAST({expression} AS TEXT), 1, {length})";
         }
 
-        private static Match NextOutsideLiterals(Regex regex, string sql, int start)
+        private static Match NextOutsideLiterals(Regex regex, string sql, List<string> parts, int start)
         {
             for (Match match = regex.Match(sql, start); match.Success; match = match.NextMatch())
             {
-                if (!InsideLiteral(sql, match.Index))
+                if (!InsideLiteral(parts, match.Index))
                 {
                     return match;
                 }
@@ -90,10 +91,10 @@ namespace SqlServerStandIn
             return null;
         }
 
-        private static bool InsideLiteral(string sql, int index)
+        private static bool InsideLiteral(List<string> parts, int index)
         {
             int position = 0;
-            foreach (string part in Split(sql))
+            foreach (string part in parts)
             {
                 if (index < position + part.Length)
                 {

@@ -45,7 +45,7 @@ namespace SqlServerStandIn
                     {
                         case 0x12: Send(PreLogin()); break;
                         case 0x10: Send(Login(message)); break;
-                        case 0x01: Send(Execute(Encoding.Unicode.GetString(message, SkipHeaders(message), message.Length - SkipHeaders(message)), null, false)); break;
+                        case 0x01: Send(Execute(Encoding.Unicode.GetString(message.AsSpan(SkipHeaders(message))), null, false)); break;
                         case 0x03: Send(Rpc(message)); break;
                         default: Send(Done(0xFD, 0x20, 0)); break;
                     }
@@ -290,11 +290,7 @@ namespace SqlServerStandIn
                     }
                 }
             }
-            catch (SqliteException ex)
-            {
-                return Error(ex.Message, rpc);
-            }
-            catch (Exception ex) when (ex is InvalidOperationException || ex is FormatException)
+            catch (Exception ex) when (ex is SqliteException || ex is InvalidOperationException || ex is FormatException)
             {
                 return Error(ex.Message, rpc);
             }

@@ -51,9 +51,8 @@ namespace Backend.Tests
             Execute("insert into TELNEREX_Script (scriptName, script, customerNotes, scriptType, isPOSScript, createBy) values (@p0, @p1, @p2, @p3, @p4, @p5)",
                 scriptName, "select 1", scriptName + " notes", true, true, "support");
             Execute(@"insert into TELNEREX_Activation (fk_ScriptID, fk_CustomerID, isActive, activatedDate, endActivatedDate, maxRuns, countRuns)
-                      select max(pk_ScriptID), @p0, @p1, GETDATE(), @p2, @p3, 0 from TELNEREX_Script",
-                (int)Query("select pk_CustomerID from TELNEREX_Customer_New where customerNumber = @p0", customerNumber).Rows[0][0],
-                isActive, new DateTime(2027, 3, 31), maxRuns);
+                      select max(pk_ScriptID), (select pk_CustomerID from TELNEREX_Customer_New where customerNumber = @p0), @p1, GETDATE(), @p2, @p3, 0 from TELNEREX_Script",
+                customerNumber, isActive, new DateTime(2027, 3, 31), maxRuns);
             return (int)Query("select max(pk_ActivationID) from TELNEREX_Activation").Rows[0][0];
         }
 

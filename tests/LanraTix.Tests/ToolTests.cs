@@ -9,13 +9,6 @@ namespace LanraTix.Tests
 {
     public class ToolTests
     {
-        private static string TempDir()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "lanratix-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
         [Fact]
         public void ParametersComeFromTheDeclareLines()
         {
@@ -60,7 +53,7 @@ namespace LanraTix.Tests
         [Fact]
         public void UpdateCheckComparesTheVersionInUpdateXml()
         {
-            string xml = Path.Combine(TempDir(), "Update.xml");
+            string xml = Path.Combine(Sql.TempFolder(), "Update.xml");
             File.WriteAllText(xml, "<app><version>2.1.0.0</version><url>http://localhost/setup/</url></app>");
             object[] versions = new CheckForUpdates().checkForUpdate(xml);
 
@@ -70,7 +63,7 @@ namespace LanraTix.Tests
             Assert.True(compare.compareVersion(new Version(2, 0, 9, 0), (Version)versions[0]));
             Assert.False(compare.compareVersion(new Version(2, 1, 0, 0), (Version)versions[0]));
 
-            object[] none = new CheckForUpdates().checkForUpdate(Path.Combine(TempDir(), "missing.xml"));
+            object[] none = new CheckForUpdates().checkForUpdate(Path.Combine(Sql.TempFolder(), "missing.xml"));
             Assert.Null(none[0]);
             Assert.False(compare.compareVersion(new Version(1, 0), (Version)none[0]));
         }
@@ -78,7 +71,7 @@ namespace LanraTix.Tests
         [Fact]
         public void GalraliaIniValuesAreReadByTag()
         {
-            string ini = Path.Combine(TempDir(), "Galralia.ini");
+            string ini = Path.Combine(Sql.TempFolder(), "Galralia.ini");
             File.WriteAllLines(ini, new[] { "[Galralia]", "Server=myserver", "Instans=Galralia", "SystemDatabase=sys01" });
             var reader = new getSystemDatabase();
 
@@ -95,7 +88,7 @@ namespace LanraTix.Tests
             table.Columns.Add("Name");
             table.Columns.Add("Count", typeof(int));
             table.Rows.Add("Blåbær", 3);
-            string folder = TempDir();
+            string folder = Sql.TempFolder();
             var export = new ExportToExcel();
 
             Assert.Equal("", export.DataSetToCSV(ds, "utf", folder, "", "UTF"));
