@@ -195,6 +195,25 @@ namespace LanraTix.Tests
         }
 
         [Fact]
+        public void RunLogsAFailingScript()
+        {
+            int failing = Sql.Activate(_customerId, "Broken", "select * from NoSuchTable", false, 0, mbs: true);
+            Sql.CompanyDatabases(Sql.TempFolder());
+
+            Client.Run(client =>
+            {
+                client.LogIn(_customerNumber, 123456);
+                client.Find<TextBox>("txtFolderSaveFile").Text = Sql.TempFolder();
+                client.Click("btnRun");
+
+                string logged = (string)Sql.Value(Sql.Central, "select errorDescription from TELNEREX_ErrorLog where fk_ActivationID = @p0", failing);
+                Assert.Contains("no such table: NoSuchTable", logged);
+                Assert.StartsWith($"Script execution failed! {logged}. The error is logged", client.Messages.Single());
+                Assert.Equal(1, Sql.Value(Sql.Central, "select countRuns from TELNEREX_Activation where pk_ActivationID = @p0", failing));
+            });
+        }
+
+        [Fact]
         public void RunOnSeveralDatabases()
         {
             int activation = Sql.Activate(_customerId, "Count up all", "update Items set Qty = Qty + 1", true, 0, mbs: true);

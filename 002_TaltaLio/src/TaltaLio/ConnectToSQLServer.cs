@@ -78,7 +78,16 @@ namespace TaltaLio
 
             //Sette nå opp en SQLadapter for å kjøre kommandoen
             SqlDataAdapter thisDataAdapter = new SqlDataAdapter(thisCommand);
-            thisDataAdapter.Fill(thisDTM);
+            try
+            {
+                thisDataAdapter.Fill(thisDTM);
+            }
+            catch (Exception ex)
+            {
+                error = ex.Message;
+                thisDTM.Tables.Clear();
+                thisDTM.Tables.Add(ex.Message);
+            }
 
             // Lukker tilkoblingen
             thisConnection.Close();
