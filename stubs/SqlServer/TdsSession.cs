@@ -189,7 +189,11 @@ namespace SqlServerStandIn
             while (r.BaseStream.Position < r.BaseStream.Length)
             {
                 string name = Encoding.Unicode.GetString(r.ReadBytes(r.ReadByte() * 2));
-                r.ReadByte();
+                if ((r.ReadByte() & 0x02) != 0)
+                {
+                    // A parameter sent with the default-value status has no value: SQL Server refuses the query.
+                    return Error($"The parameterized query expects the parameter '{name}', which was not supplied.", true);
+                }
                 values.Add(new KeyValuePair<string, object>(name, ReadValue(r)));
             }
             if (!string.Equals(procedure, "sp_executesql", StringComparison.OrdinalIgnoreCase) || values.Count == 0)

@@ -70,6 +70,9 @@ namespace Backend.Tests
             Assert.Equal(activation, entry["fk_ActivationID"]);
             Assert.Equal("Invalid column name 'x'", entry["errorDescription"]);
             Assert.IsType<System.DateTime>(entry["date"]);
+
+            new ErrorlogRepository(_db.Context()).AddErrorEntry(activation, null);
+            Assert.Equal(System.DBNull.Value, _db.Query("select errorDescription from TELNEREX_ErrorLog where errorDescription is null").Rows.Cast<DataRow>().Single()[0]);
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
@@ -67,13 +68,13 @@ namespace Persistence.Tools
 
         /// <summary>
         /// Only name and value are set, so the provider infers the SQL type from the value's
-        /// runtime type.
+        /// runtime type; a null value is sent as SQL NULL.
         /// </summary>
         private static void AddSqlParameterToCollection(string sqlparametername, object value, SqlParameterCollection parameterCollection)
         {
             SqlParameter param = new SqlParameter();
             param.ParameterName = sqlparametername; // parameter name.
-            param.Value = value; // parameter value.
+            param.Value = value ?? DBNull.Value; // parameter value.
             parameterCollection.Add(param); // added to parameter collection.
         }
     }
