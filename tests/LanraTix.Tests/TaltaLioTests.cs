@@ -52,7 +52,7 @@ namespace LanraTix.Tests
         }
 
         [Fact]
-        public void MindCaseGivesItsCustomerAndFallsBackForAnUnknownCase()
+        public void MindCaseGivesItsCustomerAndAnUnknownCaseFails()
         {
             string cases = Path.Combine(Sql.TempFolder(), "cases.txt");
             File.WriteAllLines(cases, new[] { "31337;4711", "2785269;1000" });
@@ -62,7 +62,7 @@ namespace LanraTix.Tests
             ICaseService service = mind.mindClientServices(mind.mindClient());
 
             Assert.Equal("4711", mind.getCustomerNumberFromMindCase(mind.getMindCaseByCaseNumber(31337, service)));
-            Assert.Equal("1000", mind.getCustomerNumberFromMindCase(mind.getMindCaseByCaseNumber(5, service)));
+            Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => mind.getMindCaseByCaseNumber(5, service));
         }
 
         [Fact]
@@ -85,7 +85,7 @@ namespace LanraTix.Tests
                 grid.Rows.Add("Blåbær", 3);
                 export.ExportToExcelFromDataGridView(grid, "grid", folder);
 
-                Assert.True(export.DataSetToExcel(data, false, folder + "shown", folder, true));
+                Assert.True(export.DataSetToExcel(data, false, "shown", folder, true));
                 Assert.Equal("", export.DataSetToExcel(data, "named", folder, true));
                 Assert.True(export.DataSetToExcel(data, "sheet", folder, "Stock", true));
 

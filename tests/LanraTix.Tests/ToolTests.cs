@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using TaltaLio;
@@ -29,15 +30,17 @@ namespace LanraTix.Tests
             Assert.Equal("", v.inputValidator("42", "INT", "Id"));
             Assert.Equal("Only numeric (0-9) values for 'Id'", v.inputValidator("4x", "INT", "Id"));
 
-            Assert.Equal("", v.inputValidator("123.45", "NUMERIC(3,2)", "Amount"));
-            Assert.Equal("Only decimal values for 'Amount'", v.inputValidator("abc", "NUMERIC(3,2)", "Amount"));
-            Assert.Equal("To many character!", v.inputValidator("1234.5", "NUMERIC(3,2)", "Amount"));
-            Assert.Equal("To many character!", v.inputValidator("12.345", "NUMERIC(3,2)", "Amount"));
+            Assert.Equal("", v.inputValidator("1234.5", "NUMERIC(6,2)", "Amount"));
+            Assert.Equal("", v.inputValidator("1234", "NUMERIC(6,2)", "Amount"));
+            Assert.Equal("Only decimal values for 'Amount'", v.inputValidator("abc", "NUMERIC(6,2)", "Amount"));
+            Assert.Equal("To many character!", v.inputValidator("12345.6", "NUMERIC(6,2)", "Amount"));
+            Assert.Equal("To many character!", v.inputValidator("12345", "NUMERIC(6,2)", "Amount"));
+            Assert.Equal("To many character!", v.inputValidator("12.345", "NUMERIC(6,2)", "Amount"));
 
-            Assert.Equal("", v.inputValidator("12345678-1234-1234-1234-12345678901", "uniqueidentifier", "Key"));
-            Assert.Equal("Too many characters in 'Key'", v.inputValidator("12345678-1234-1234-1234-123456789012", "uniqueidentifier", "Key"));
-            Assert.Equal("Too few characters in 'Key'", v.inputValidator("1234", "uniqueidentifier", "Key"));
-            Assert.StartsWith("Worng format in 'Key'", v.inputValidator("123456781234-1234-1234-123456789012", "uniqueidentifier", "Key"));
+            Assert.Equal("", v.inputValidator("12345678-1234-1234-1234-123456789012", "uniqueidentifier", "Key"));
+            Assert.Equal("Too many characters in 'Key'", v.inputValidator("12345678-1234-1234-1234-1234567890123", "uniqueidentifier", "Key"));
+            Assert.Equal("Too few characters in 'Key'", v.inputValidator("12345678-1234-1234-1234-12345678901", "uniqueidentifier", "Key"));
+            Assert.StartsWith("Worng format in 'Key'", v.inputValidator("123456781234-1234-1234-1234567890123", "uniqueidentifier", "Key"));
         }
 
         [Fact]
@@ -48,6 +51,8 @@ namespace LanraTix.Tests
             Assert.Equal("", v.inputKeyValidator('\b', "int", "Customer #:"));
             Assert.Equal("", v.inputKeyValidator('\r', "int", "Customer #:"));
             Assert.Equal("Only numeric (0-9) values for 'Customer #:'", v.inputKeyValidator('a', "int", "Customer #:"));
+            Assert.Equal("", v.inputKeyValidator(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator[0], "dec", "Amount"));
+            Assert.Equal("Only numeric (0-9) values for 'Amount'", v.inputKeyValidator('a', "dec", "Amount"));
         }
 
         [Fact]
@@ -72,11 +77,12 @@ namespace LanraTix.Tests
         public void GalraliaIniValuesAreReadByTag()
         {
             string ini = Path.Combine(Sql.TempFolder(), "Galralia.ini");
-            File.WriteAllLines(ini, new[] { "[Galralia]", "Server=myserver", "Instans=Galralia", "SystemDatabase=sys01" });
+            File.WriteAllLines(ini, new[] { "[Galralia]", "Server=myServer", "Instans=Galralia", "SystemDatabase=sys01", "Connection=Data Source=x;database=y" });
             var reader = new getSystemDatabase();
 
-            Assert.Equal("MYSERVER", reader.getDataFromGalraliaIni("Server", ini));
-            Assert.Equal("SYS01", reader.getDataFromGalraliaIni("SYSTEMDATABASE", ini));
+            Assert.Equal("myServer", reader.getDataFromGalraliaIni("Server", ini));
+            Assert.Equal("sys01", reader.getDataFromGalraliaIni("SYSTEMDATABASE", ini));
+            Assert.Equal("Data Source=x;database=y", reader.getDataFromGalraliaIni("Connection", ini));
             Assert.Equal("", reader.getDataFromGalraliaIni("Missing", ini));
         }
 
@@ -107,6 +113,8 @@ namespace LanraTix.Tests
                 filter.SearchQuery("T", "a,b,", "it's x", "Exact phraze"));
             Assert.Equal("select * from T where (a like '%x%' or b like '%x%' or a like '%y%' or b like '%y%')",
                 filter.SearchQuery("T", "a,b", "x y", "Any words"));
+            Assert.Equal("select * from T where (a like '%x%' or b like '%x%' or a like '%y%' or b like '%y%')",
+                filter.SearchQuery("T", "a,b", "x,  y", "Any words"));
             Assert.Equal("select * from T where (a like '%x%' or b like '%x%') and (a like '%y%' or b like '%y%')",
                 filter.SearchQuery("T", "a,b", "x y", "All words"));
         }

@@ -25,6 +25,7 @@ namespace TaltaLio
             };
 
             CustomSqlCommand.ExecuteCommand(_galraliaScriptToolContext, query, customQueryParameters, false);
+            _galraliaScriptToolContext.Dispose();
         }
     }
 }

@@ -114,7 +114,7 @@ namespace TaltaLio
             oRange.NumberFormat = "@";
             oRange.Value2 = objData;
 
-            oWB.SaveAs(fileName + ".xlsx", System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
+            oWB.SaveAs(folder + fileName + ".xlsx", System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
             oWB.Close(Type.Missing, Type.Missing, Type.Missing);
             oXL.Quit();
 
@@ -305,7 +305,7 @@ namespace TaltaLio
                 foreach (DataRow row in dt.Tables[0].Rows)
                     {
                         IEnumerable<string> fields = row.ItemArray.Select(field =>
-                          string.Concat(field));
+                          string.Concat(field)).Select(field => field.IndexOfAny((seperator + "\"\r\n").ToCharArray()) < 0 ? field : "\"" + field.Replace("\"", "\"\"") + "\"");
                         sb.AppendLine(string.Join(seperator, fields));
                     }
 

@@ -94,7 +94,7 @@ namespace TaltaLio
             c = 0;
             linjeNummer = 0;
 
-            while (c < parameters_all.Length)
+            while (c < parameters_all.GetLength(0))
             {
                 if (parameters_all[c, 0] == null)
                 {

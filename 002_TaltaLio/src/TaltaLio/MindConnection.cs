@@ -26,7 +26,7 @@ namespace TaltaLio
             catch(Exception ex)
             {
                 Console.WriteLine("{0} Exception caught.", ex);
-                return mindService.GetItem(2785269);
+                throw;
             }
         }
 

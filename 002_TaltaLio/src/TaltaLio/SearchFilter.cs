@@ -41,7 +41,7 @@ namespace TaltaLio
             }
             else if (SearchPrecision != "Exact phraze")
             {
-                string[] searshTextSplit = SearchText.Split(new char[] { ' ', ',', '\r', '.' });
+                string[] searshTextSplit = SearchText.Split(new char[] { ' ', ',', '\r', '.' }).Where(word => word != "").DefaultIfEmpty("").ToArray();
 
                 string wherequery = "";
 

@@ -27,7 +27,7 @@ namespace TaltaLio
             }
             else if (typeOfInput.StartsWith("numeric("))
             {
-                if (inputValidator(input, "int", "") != "")
+                if (input != "")
                 {
                     typeOfInput = typeOfInput.Remove(0, 8); //"NUMERIC(6,2)"
                     typeOfInput = typeOfInput.Replace(")", "");
@@ -53,7 +53,7 @@ namespace TaltaLio
                             WholeNumber = numericNumbersInput[0];
                             DecimalNumber = numericNumbersInput[1];
 
-                            string message = validateLengthOfString(WholeNumber, Convert.ToInt32(numericNumbers[0].ToString()));
+                            string message = validateLengthOfString(WholeNumber, Convert.ToInt32(numericNumbers[0].ToString()) - Convert.ToInt32(numericNumbers[1].ToString()));
 
                             if ("" != message)
                             {
@@ -72,7 +72,7 @@ namespace TaltaLio
                             WholeNumber = numericNumbersInput[0];
                             DecimalNumber = numericNumbersInput[1];
 
-                            string message = validateLengthOfString(WholeNumber, Convert.ToInt32(numericNumbers[0].ToString()));
+                            string message = validateLengthOfString(WholeNumber, Convert.ToInt32(numericNumbers[0].ToString()) - Convert.ToInt32(numericNumbers[1].ToString()));
 
                             if ("" != message)
                             {
@@ -85,6 +85,10 @@ namespace TaltaLio
                                 returnString = message;
                             }
                         }
+                        else
+                        {
+                            returnString = validateLengthOfString(input, Convert.ToInt32(numericNumbers[0].ToString()) - Convert.ToInt32(numericNumbers[1].ToString()));
+                        }
 
 
                     }
@@ -93,17 +97,17 @@ namespace TaltaLio
             }
             else if (typeOfInput == "uniqueidentifier")
             {
-                if (input.Count() > 35)
+                if (input.Count() > 36)
                 {
                     returnString = "Too many characters in '" + txtString + "'";
                 }
-                else if (input.Count() < 35)
+                else if (input.Count() < 36)
                 {
                     returnString = "Too few characters in '" + txtString + "'";
                 }
                 else if (input.ElementAt(8) != '-' || input.ElementAt(13) != '-' || input.ElementAt(18) != '-' || input.ElementAt(23) != '-')
                 {
-                    returnString = "Worng format in '" + txtString + "' the format is xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxx";
+                    returnString = "Worng format in '" + txtString + "' the format is xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx";
                 }
 
             }
@@ -140,7 +144,7 @@ namespace TaltaLio
             }
             else if (typeOfInput == "dec")
             {
-                if ((char.IsNumber(keypress) == false) && (keypress.CompareTo((char)Keys.Back) != 0) && (keypress.CompareTo((char)Keys.Return) != 0) && (keypress.CompareTo(copy) != 0))
+                if ((char.IsNumber(keypress) == false) && (keypress.ToString() != CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator) && (keypress.CompareTo((char)Keys.Back) != 0) && (keypress.CompareTo((char)Keys.Return) != 0) && (keypress.CompareTo(copy) != 0))
                 {
                     returnString = "Only numeric (0-9) values for '" + txtString + "'";
                 }

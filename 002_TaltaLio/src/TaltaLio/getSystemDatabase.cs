@@ -16,13 +16,10 @@ namespace TaltaLio
             //leser av hele filen til vi kommer til sluttet, leser av linje for linje
             while((linje = file.ReadLine()) != null)
             {
-                // Endrer linjen til store bokstaver
-                linje = linje.ToUpper();
-
-                // Hvis denne starter med taggen, så tar vi dataen som står etter samt returner hele strengen.
-                if (linje.StartsWith(searchTag.ToUpper()))
+                // Hvis denne starter med taggen og '=' (uansett store eller små bokstaver), så returnerer vi hele verdien etter '=' slik den står.
+                if (linje.ToUpper().StartsWith(searchTag.ToUpper() + "="))
                 {
-                    returnStirngVerdi = linje.Split('=')[1];
+                    returnStirngVerdi = linje.Substring(searchTag.Length + 1);
                     break;
                 }
 
