@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Data;
 using System.Data.SqlClient;
@@ -60,7 +61,7 @@ namespace LanraTix
             sp.Update();
 
             var allParameterValues = new object[2];
-            allParameterValues = mtbfCheckForUpdate.checkForUpdate("http://cdl.example/BIN/Support/GalraliaScriptTool/Update.xml");
+            allParameterValues = mtbfCheckForUpdate.checkForUpdate("https://cdl.example/BIN/Support/GalraliaScriptTool/Update.xml");
 
             Version onlineVersion = (Version)allParameterValues[0];
             string downloadLink = (string)allParameterValues[1];
@@ -73,7 +74,7 @@ namespace LanraTix
                 if (DialogResult.OK == MessageBox.Show(this, caption, text, MessageBoxButtons.OK, MessageBoxIcon.Question))
                 {
                     System.Diagnostics.Process.Start(downloadLink + "SetupGalraliaScriptTool.msi");
-                    this.Close();
+                    this.Load += (s, e) => this.Close();
                 }
             }
             InitializeComponent();
@@ -121,7 +122,7 @@ namespace LanraTix
         }
         private void radExportFormatCsvExcel_CheckedChanged(object sender, EventArgs e)
         {
-            if (radExportFormatCsvText.Checked == true)
+            if (radExportFormatExcel.Checked == true)
             {
                 txtFieldSeperator.Enabled = false;
                 radUTF8.Enabled = false;
@@ -167,6 +168,7 @@ namespace LanraTix
                 sp.Show();
                 int n = 2;
                 bool scriptFailed = false;
+                List<SqlParameter> parameters = new List<SqlParameter>();
                 string execScript = dataGridView1.SelectedRows[0].Cells[3].Value.ToString();
 
                 if (isAvendoScript)
@@ -199,7 +201,8 @@ namespace LanraTix
                             }
                             else
                             {
-                                execScript = Regex.Replace(execScript, "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), "'" + ParamPanel.Controls[n].Text.ToString() + "'", RegexOptions.IgnoreCase);
+                                execScript = Regex.Replace(execScript, "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), RegexOptions.IgnoreCase);
+                                parameters.Add(new SqlParameter("@support_" + ParamPanel.Controls[n - 2].Text.ToString(), SqlDbType.VarChar) { Value = ParamPanel.Controls[n].Text.ToString() });
                             }
                         }
                         if (ParamPanel.Controls[n].Name.ToString() == "INTVARCHAR")
@@ -308,11 +311,17 @@ namespace LanraTix
                                 }
                                 else
                                 {
-                                    execScript = Regex.Replace(execScript, "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), "'" + ParamPanel.Controls[n].Text.ToString() + "'", RegexOptions.IgnoreCase);
+                                    execScript = Regex.Replace(execScript, "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), RegexOptions.IgnoreCase);
+                                    parameters.Add(new SqlParameter("@support_" + ParamPanel.Controls[n - 2].Text.ToString(), SqlDbType.VarChar) { Value = ParamPanel.Controls[n].Text.ToString() });
                                 }
                             }
                         }
                     }
+                }
+                if (!isExportScript & txtFolderSaveFile.Text == "")
+                {
+                    scriptFailed = true;
+                    MessageBox.Show("Please select a folder for the export file");
                 }
                 if (scriptFailed != true)
                 {
@@ -320,7 +329,7 @@ namespace LanraTix
                     string maxRuns = dataGridView1.SelectedRows[0].Cells[7].Value.ToString();
                     int Runs = Convert.ToInt32(dataGridView1.SelectedRows[0].Cells[8].Value);
 
-                    runScript(execScript, ActivationID, maxRuns, Runs);
+                    runScript(execScript, ActivationID, maxRuns, Runs, parameters);
                 }
                 sp.Hide();
             }
@@ -329,7 +338,7 @@ namespace LanraTix
                 MessageBox.Show("Please select a company database");
             }
         }
-        public void runScript(string script, int ActivationID, string maxRuns, int runs)
+        public void runScript(string script, int ActivationID, string maxRuns, int runs, List<SqlParameter> parameters)
         {
             string ErrorMsg = "";
             SqlConnection conn;
@@ -343,7 +352,7 @@ namespace LanraTix
                         string sqlLoginPassword = txtSqlLoginPassword.Text;
                         if (chkboxUseWinLogin.Checked)
                         {
-                            conn = mtbfConnectToSQLServer.connectToSQLServerWithGalraliaAuthentication(lblServername.Text, lblInstansName.Text, (cmbboxClientDatabase.SelectedItem.ToString()), ref ErrorMsg);
+                            conn = mtbfConnectToSQLServer.connectToSQLServerWithWindowsAuthentication(lblServername.Text, lblInstansName.Text, (cmbboxClientDatabase.SelectedItem.ToString()), ref ErrorMsg);
                         }
                         else if (chkboxUseSQLlogin.Checked)
                         {
@@ -402,7 +411,7 @@ namespace LanraTix
                     conn = mtbfConnectToSQLServer.connectToSQLServerWithOutWindowsAuthentication(lblServername.Text, lblInstansName.Text, (temp.Row.ItemArray[1].ToString()), sqlLoginName, sqlLoginPassword, ref ErrorMsg);
                 }
             }
-            DataSet result = mtbfConnectToSQLServer.runSelectScriptLocal(script, conn, ref ErrorMsg);
+            DataSet result = mtbfConnectToSQLServer.runSelectScriptLocal(script, conn, ref ErrorMsg, parameters.ToArray());
 
             runs = runs + 1;
             try
@@ -543,7 +552,7 @@ namespace LanraTix
             }
             getScripts(dataGridView1.RowCount);
         }
-        public void runScript2(string script, int ActivationID, string maxRuns, int runs)
+        public void runScript2(string script, int ActivationID, string maxRuns, int runs, List<SqlParameter> parameters)
         {
             string ErrorMsg = "";
             SqlConnection conn;
@@ -567,7 +576,7 @@ namespace LanraTix
                             conn = mtbfConnectToSQLServer.connectToSQLServerWithOutWindowsAuthentication(lblServername.Text, lblInstansName.Text, ClientAlias, sqlLoginName, sqlLoginPassword, ref ErrorMsg);
                         }
 
-                        DataSet result = mtbfConnectToSQLServer.runSelectScriptLocal(script, conn, ref ErrorMsg);
+                        DataSet result = mtbfConnectToSQLServer.runSelectScriptLocal(script, conn, ref ErrorMsg, parameters.ToArray());
 
                         runs = runs + 1;
                         try
@@ -828,6 +837,7 @@ namespace LanraTix
                 catch (Exception ex)
                 {
                     MessageBox.Show($"Klarte ikke koble til eksternt API:\n {ex}");
+                    return;
                 }
 
                 Thread.Sleep(50);
@@ -1157,6 +1167,8 @@ namespace LanraTix
                 catch (Exception ex)
                 {
                     MessageBox.Show($"Could not connect to SQL Server {ex.ToString().Replace("SQL_PASSWORD_PLACEHOLDER", "**********")}");
+                    ds = new DataSet();
+                    ds.Tables.Add();
                 }
             
                 int index = cmbboxClientDatabase.SelectedIndex;
@@ -1221,6 +1233,7 @@ namespace LanraTix
                 sp.Show();
                 int n = 2;
                 bool scriptFailed = false;
+                List<SqlParameter> parameters = new List<SqlParameter>();
                 string execScript = dataGridView1.SelectedRows[0].Cells[3].Value.ToString();
                 execScript = Regex.Replace(execScript, "declare @support_", "--declare @support_", RegexOptions.IgnoreCase);
                 if (ParamPanel.Controls.Count > 0)
@@ -1236,7 +1249,8 @@ namespace LanraTix
                             }
                             else
                             {
-                                execScript = Regex.Replace(execScript, "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), "'" + ParamPanel.Controls[n].Text.ToString() + "'", RegexOptions.IgnoreCase);
+                                execScript = Regex.Replace(execScript, "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), RegexOptions.IgnoreCase);
+                                parameters.Add(new SqlParameter("@support_" + ParamPanel.Controls[n - 2].Text.ToString(), SqlDbType.VarChar) { Value = ParamPanel.Controls[n].Text.ToString() });
                             }
                         }
                         if (ParamPanel.Controls[n].Name.ToString() == "INTVARCHAR")
@@ -1337,11 +1351,17 @@ namespace LanraTix
                                 }
                                 else
                                 {
-                                    execScript = Regex.Replace(execScript, "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), "'" + ParamPanel.Controls[n].Text.ToString() + "'", RegexOptions.IgnoreCase);
+                                    execScript = Regex.Replace(execScript, "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), "@support_" + ParamPanel.Controls[n - 2].Text.ToString(), RegexOptions.IgnoreCase);
+                                    parameters.Add(new SqlParameter("@support_" + ParamPanel.Controls[n - 2].Text.ToString(), SqlDbType.VarChar) { Value = ParamPanel.Controls[n].Text.ToString() });
                                 }
                             }
                         }
                     }
+                }
+                if (!isExportScript)
+                {
+                    scriptFailed = true;
+                    MessageBox.Show("Export scripts can not be run on more than one database");
                 }
                 if (scriptFailed != true)
                 {
@@ -1349,7 +1369,7 @@ namespace LanraTix
                     string maxRuns = dataGridView1.SelectedRows[0].Cells[7].Value.ToString();
                     int Runs = Convert.ToInt32(dataGridView1.SelectedRows[0].Cells[8].Value);
 
-                    runScript2(execScript, ActivationID, maxRuns, Runs);
+                    runScript2(execScript, ActivationID, maxRuns, Runs, parameters);
                 }
                 sp.Hide();
             }

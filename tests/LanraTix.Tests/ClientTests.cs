@@ -1,6 +1,7 @@
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using Xunit;
@@ -43,6 +44,19 @@ namespace LanraTix.Tests
                 client.Type("txtCustomerNr", 'a');
                 Assert.Equal("Only numeric (0-9) values for 'Customer #:'", client.Messages.Single());
 
+                IWebProxy proxy = WebRequest.DefaultWebProxy;
+                WebRequest.DefaultWebProxy = new ClosedPortProxy();
+                try
+                {
+                    client.LogIn(_customerNumber, 123456);
+                }
+                finally
+                {
+                    WebRequest.DefaultWebProxy = proxy;
+                }
+                Assert.StartsWith("Klarte ikke koble til eksternt API", client.Messages.Last());
+                Assert.True(client.Find<Button>("btnLogIn").Visible);
+
                 client.LogIn(_customerNumber, 654321);
                 Assert.Equal("Logon failure unknown username or bad password, please try again", client.Messages.Last());
                 Assert.Equal("", client.Find<TextBox>("txtPassword").Text);
@@ -50,10 +64,20 @@ namespace LanraTix.Tests
 
                 client.Find<TextBox>("txtPassword").Text = "123456";
                 client.Type("txtPassword", '\r');
-                Assert.Equal(2, client.Messages.Count);
+                Assert.Equal(3, client.Messages.Count);
                 Assert.False(client.Find<Button>("btnLogIn").Visible);
                 Assert.Equal(new[] { "Hello" }, client.ScriptNames);
             });
+        }
+
+        /// <summary>Sends every request to a closed port of this machine, as when the back end cannot be reached.</summary>
+        private class ClosedPortProxy : IWebProxy
+        {
+            public ICredentials Credentials { get; set; }
+
+            public System.Uri GetProxy(System.Uri destination) => new System.Uri("http://127.0.0.1:9");
+
+            public bool IsBypassed(System.Uri host) => false;
         }
 
         [Fact]
@@ -127,6 +151,7 @@ namespace LanraTix.Tests
             int export = Sql.Activate(_customerId, "Stock export", ExportScript, false, 0, mbs: true);
             int once = Sql.Activate(_customerId, "Count up", "update Items set Qty = Qty + 1", true, 1, mbs: true);
             string[] companies = Sql.CompanyDatabases(Sql.TempFolder());
+            Sql.Query(companies[0], "insert into Items values (@p0, @p1)", "Kari's blåbær", 2);
             string[] folders = Enumerable.Range(0, 4).Select(_ => Sql.TempFolder()).ToArray();
 
             Client.Run(client =>
@@ -141,8 +166,8 @@ namespace LanraTix.Tests
                 }
 
                 client.Find<RadioButton>("radExportFormatCsvText").Checked = true;
-                Run("Blåbær", folders[0]);
-                Assert.Equal("Name;Qty" + System.Environment.NewLine + "Blåbær;3" + System.Environment.NewLine,
+                Run("Kari's blåbær", folders[0]);
+                Assert.Equal("Name;Qty" + System.Environment.NewLine + "Kari's blåbær;2" + System.Environment.NewLine,
                     File.ReadAllText(Directory.GetFiles(folders[0], "Stock export_*.csv").Single(), Encoding.UTF8));
 
                 client.Find<CheckBox>("chkboxUseSQLlogin").Checked = true;
@@ -176,7 +201,7 @@ namespace LanraTix.Tests
         }
 
         [Fact]
-        public void RunRefusesAnEmptyParameter()
+        public void RunRefusesAnEmptyParameterOrExportFolder()
         {
             int export = Sql.Activate(_customerId, "Stock export", ExportScript, false, 0, mbs: true);
             Sql.CompanyDatabases(Sql.TempFolder());
@@ -190,6 +215,11 @@ namespace LanraTix.Tests
 
                 Assert.Equal("The parameter: Name is Empty", client.Messages.Single());
                 Assert.Empty(Directory.GetFiles(folder));
+
+                client.Parameters["Name"].Text = "Blåbær";
+                client.Find<TextBox>("txtFolderSaveFile").Text = "";
+                client.Click("btnRun");
+                Assert.Equal("Please select a folder for the export file", client.Messages.Last());
                 Assert.Equal(0, Sql.Value(Sql.Central, "select countRuns from TELNEREX_Activation where pk_ActivationID = @p0", export));
             });
         }
@@ -216,7 +246,8 @@ namespace LanraTix.Tests
         [Fact]
         public void RunOnSeveralDatabases()
         {
-            int activation = Sql.Activate(_customerId, "Count up all", "update Items set Qty = Qty + 1", true, 0, mbs: true);
+            int activation = Sql.Activate(_customerId, "Count up all", "DECLARE @SUPPORT_NAME VARCHAR(50)\r\nupdate Items set Qty = Qty + 1 where Name <> @SUPPORT_NAME", true, 0, mbs: true);
+            int export = Sql.Activate(_customerId, "Stock export", ExportScript, false, 0, mbs: true);
             string[] companies = Sql.CompanyDatabases(Sql.TempFolder());
 
             Client.Run(client =>
@@ -229,11 +260,20 @@ namespace LanraTix.Tests
                 Assert.Equal(new[] { "1: Company A", "2: Company B" }, list.Items.Cast<DataRowView>().Select(r => (string)r["IdAndAlias"]));
                 list.SetSelected(0, true);
                 list.SetSelected(1, true);
+                client.Select("Count up all");
+                client.Parameters["Name"].Text = "Kari's saft";
                 client.Click("btnMultiSelect");
 
                 Assert.Equal("Done", client.Messages.Single());
                 Assert.All(companies, company => Assert.Equal(4, Sql.Value(company, "select Qty from Items")));
                 Assert.Equal(2, Sql.Value(Sql.Central, "select countRuns from TELNEREX_Activation where pk_ActivationID = @p0", activation));
+
+                client.Select("Stock export");
+                client.Parameters["Name"].Text = "Blåbær";
+                client.Find<TextBox>("txtFolderSaveFile").Text = Sql.TempFolder();
+                client.Click("btnMultiSelect");
+                Assert.Equal("Export scripts can not be run on more than one database", client.Messages.Last());
+                Assert.Equal(0, Sql.Value(Sql.Central, "select countRuns from TELNEREX_Activation where pk_ActivationID = @p0", export));
             });
         }
     }

@@ -64,7 +64,7 @@ namespace TaltaLio
             return thisConnection;
         }
 
-        public System.Data.DataSet runSelectScriptLocal(string script, SqlConnection thisConnection, ref string error)
+        public System.Data.DataSet runSelectScriptLocal(string script, SqlConnection thisConnection, ref string error, params SqlParameter[] parameters)
         {
             error = "";
             System.Data.DataSet thisDTM = new System.Data.DataSet();
@@ -72,6 +72,7 @@ namespace TaltaLio
             // Lager nå en SQl-kommando med SQLen og connection string som spørring..
             SqlCommand thisCommand = new SqlCommand(script, thisConnection);
             thisCommand.CommandTimeout = 3600;
+            thisCommand.Parameters.AddRange(parameters);
 
             //Åpner opp tilkoblingen som ble gjort i første steg
             thisConnection.Open();
@@ -92,6 +93,9 @@ namespace TaltaLio
             // Lukker tilkoblingen
             thisConnection.Close();
             thisDataAdapter.Dispose();
+
+            // Slipper parameterne, så de kan brukes i neste kommando (neste database)
+            thisCommand.Parameters.Clear();
 
             return thisDTM;
         }
