@@ -9,7 +9,7 @@ dotnet build LanraTix.slnx
 
 data=$(mktemp -d)
 dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll --data "$data" \
-    --run GalraliaScriptTool=003_Persistence/Schema/GalraliaScriptTool.sql > "$data/sqlserver.log" 2>&1 &
+    --run GalraliaScriptTool=Persistence/Schema/GalraliaScriptTool.sql > "$data/sqlserver.log" 2>&1 &
 standin=$!
 (cd WebApi && exec dotnet bin/Debug/net10.0/WebApi.dll > "$data/webapi.log" 2>&1) &
 webapi=$!
