@@ -35,7 +35,7 @@ namespace LanraTix
         public DataTable logon = new DataTable();
         public DataTable scriptsTheCustomerCanRun = new DataTable();
         public DataTable scriptId = new DataTable();
-        public splashSceen sp = new splashSceen();
+        public splashScreen sp = new splashScreen();
 
         public DataSet ds = new DataSet();
 
@@ -120,7 +120,7 @@ namespace LanraTix
                 radAnsi.Hide();
             }
         }
-        private void radExportFormatCsvExcel_CheckedChanged(object sender, EventArgs e)
+        private void radExportFormatExcel_CheckedChanged(object sender, EventArgs e)
         {
             if (radExportFormatExcel.Checked == true)
             {
@@ -990,10 +990,10 @@ namespace LanraTix
                     DateTimePicker dtpickerDatetime = new DateTimePicker();
                     dtpickerDatetime.TabIndex = n + 100;
                     //Value
-                    int vlaueLoc = 340;
+                    int valueLoc = 340;
                     if (lblDataType.Text.Split('(')[0].ToUpper() == "VARCHAR" || (lblDataType.Text.Split('(')[0].ToUpper() == "CHAR"))
                     {
-                        txtParamValue.Location = new Point(vlaueLoc, yPosition);
+                        txtParamValue.Location = new Point(valueLoc, yPosition);
                         if (scriptParameters[n, 2].ToUpper() != "MAX")
                         {
                             txtParamValue.MaxLength = Convert.ToInt32(scriptParameters[n, 2]);
@@ -1004,7 +1004,7 @@ namespace LanraTix
 
                     else if (lblDataType.Text.Split('(')[0].ToUpper() == "INTVARCHAR")
                     {
-                        txtParamValue.Location = new Point(vlaueLoc, yPosition);
+                        txtParamValue.Location = new Point(valueLoc, yPosition);
                         if (scriptParameters[n, 2].ToUpper() != "MAX")
                         {
                             txtParamValue.MaxLength = Convert.ToInt32(scriptParameters[n, 2]);
@@ -1015,7 +1015,7 @@ namespace LanraTix
 
                     else if (lblDataType.Text.Split('(')[0].ToUpper() == "INT")
                     {
-                        txtParamValue.Location = new Point(vlaueLoc, yPosition);
+                        txtParamValue.Location = new Point(valueLoc, yPosition);
                         txtParamValue.MaxLength = 10;
                         txtParamValue.Name = "INT";
 
@@ -1023,7 +1023,7 @@ namespace LanraTix
                     }
                     else if (lblDataType.Text.Split('(')[0].ToUpper() == "BIT")
                     {
-                        cmbParamBit.Location = new Point(vlaueLoc, yPosition);
+                        cmbParamBit.Location = new Point(valueLoc, yPosition);
                         string[] bitchoice = { "True", "False" };
                         cmbParamBit.Name = "BIT";
                         cmbParamBit.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -1033,7 +1033,7 @@ namespace LanraTix
                     }
                     else if (lblDataType.Text.Split('(')[0].ToUpper() == "DATETIME")
                     {
-                        dtpickerDatetime.Location = new Point(vlaueLoc, yPosition);
+                        dtpickerDatetime.Location = new Point(valueLoc, yPosition);
                         dtpickerDatetime.Format = DateTimePickerFormat.Short;
                         dtpickerDatetime.Width = 100;
                         dtpickerDatetime.Name = "DATETIME";
@@ -1044,7 +1044,7 @@ namespace LanraTix
                         var n_chars = "0123456789";
                         MaskedTextBox maskTxtParamValue = new MaskedTextBox();
 
-                        maskTxtParamValue.Location = new Point(vlaueLoc, yPosition);
+                        maskTxtParamValue.Location = new Point(valueLoc, yPosition);
                         //Get all parameters
                         string[] arrayParams = scriptParameters[n, 2].Split(',');
                         string s = "";
@@ -1075,7 +1075,7 @@ namespace LanraTix
                     }
                     else if (lblDataType.Text.Split('(')[0].ToUpper() == "UNIQUEIDENTIFIER")
                     {
-                        txtParamValue.Location = new Point(vlaueLoc, yPosition);
+                        txtParamValue.Location = new Point(valueLoc, yPosition);
                         txtParamValue.Name = "UNIQUEIDENTIFIER";
 
                         ParamPanel.Controls.Add(txtParamValue);

@@ -41,11 +41,11 @@ namespace TaltaLio
             }
             else if (SearchPrecision != "Exact phraze")
             {
-                string[] searshTextSplit = SearchText.Split(new char[] { ' ', ',', '\r', '.' }).Where(word => word != "").DefaultIfEmpty("").ToArray();
+                string[] searchTextSplit = SearchText.Split(new char[] { ' ', ',', '\r', '.' }).Where(word => word != "").DefaultIfEmpty("").ToArray();
 
                 string wherequery = "";
 
-                for (int i = 0; i < searshTextSplit.Length; i++)
+                for (int i = 0; i < searchTextSplit.Length; i++)
                 {
                     for (int j = 0; j < fieldNameArray.Length; j++)
                     {
@@ -53,20 +53,20 @@ namespace TaltaLio
                         {
                             if (i == 0)
                             {
-                                wherequery = wherequery + " where (" + fieldNameArray[j] + " like '%" + searshTextSplit[i].ToString() + "%'";
+                                wherequery = wherequery + " where (" + fieldNameArray[j] + " like '%" + searchTextSplit[i].ToString() + "%'";
                                 resultSearchQuery = "select * from " + TableName+ wherequery;
                             }
                             else
                             {
                                 if (SearchPrecision == "Any words")
                                 {
-                                    wherequery = wherequery + " or " + fieldNameArray[j] + " like '%" + searshTextSplit[i].ToString() + "%'";
+                                    wherequery = wherequery + " or " + fieldNameArray[j] + " like '%" + searchTextSplit[i].ToString() + "%'";
                                     resultSearchQuery = "select * from " + TableName + wherequery;
                                 }
 
                                 else if (SearchPrecision == "All words")
                                 {
-                                    wherequery = wherequery + ") and (" + fieldNameArray[j] + " like '%" + searshTextSplit[i].ToString() + "%'";
+                                    wherequery = wherequery + ") and (" + fieldNameArray[j] + " like '%" + searchTextSplit[i].ToString() + "%'";
                                     resultSearchQuery = "select * from " + TableName + wherequery;
                                 }
                             }
@@ -76,20 +76,20 @@ namespace TaltaLio
                         {
                             if (i == 0)
                             {
-                                wherequery = wherequery + " or " + fieldNameArray[j] + " like '%" + searshTextSplit[i].ToString() + "%'";
+                                wherequery = wherequery + " or " + fieldNameArray[j] + " like '%" + searchTextSplit[i].ToString() + "%'";
                                 resultSearchQuery = "select * from " + TableName + wherequery;
                             }
                             else
                             {
                                 if (SearchPrecision == "Any words")
                                 {
-                                    wherequery = wherequery + " or " + fieldNameArray[j] + " like '%" + searshTextSplit[i].ToString() + "%'";
+                                    wherequery = wherequery + " or " + fieldNameArray[j] + " like '%" + searchTextSplit[i].ToString() + "%'";
                                     resultSearchQuery = "select * from " + TableName + wherequery;
                                 }
 
                                 else if (SearchPrecision == "All words")
                                 {
-                                    wherequery = wherequery + " or " + fieldNameArray[j] + " like '%" + searshTextSplit[i].ToString() + "%'";
+                                    wherequery = wherequery + " or " + fieldNameArray[j] + " like '%" + searchTextSplit[i].ToString() + "%'";
                                     resultSearchQuery = "select * from " + TableName + wherequery;
                                 }
                             }

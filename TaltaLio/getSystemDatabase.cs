@@ -9,7 +9,7 @@ namespace TaltaLio
 
         public string getDataFromGalraliaIni(string searchTag, string pathToFile)
         {
-            string linje, returnStirngVerdi = "";
+            string linje, returnStringVerdi = "";
 
             StreamReader file = new StreamReader(pathToFile);
 
@@ -19,7 +19,7 @@ namespace TaltaLio
                 // Hvis denne starter med taggen og '=' (uansett store eller små bokstaver), så returnerer vi hele verdien etter '=' slik den står.
                 if (linje.ToUpper().StartsWith(searchTag.ToUpper() + "="))
                 {
-                    returnStirngVerdi = linje.Substring(searchTag.Length + 1);
+                    returnStringVerdi = linje.Substring(searchTag.Length + 1);
                     break;
                 }
 
@@ -27,7 +27,7 @@ namespace TaltaLio
 
             file.Close();
 
-            return returnStirngVerdi;
+            return returnStringVerdi;
         }
       
     }

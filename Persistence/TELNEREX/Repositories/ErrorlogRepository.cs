@@ -14,14 +14,14 @@ namespace Persistence.TELNEREX.Repositories
             _context = context ?? throw new ArgumentNullException(nameof(context));
         }
 
-        public void AddErrorEntry(int actiovationId, string error)
+        public void AddErrorEntry(int activationId, string error)
         {
             var commandText = @"insert into TELNEREX_ErrorLog (fk_ActivationID, [date], errorDescription) 
                         values (@p0, GETDATE(), @p1)";
 
             var sqlPara = new List<CustomQueryParameter>
             {
-                new CustomQueryParameter {ParamName = "@p0", Value = actiovationId},
+                new CustomQueryParameter {ParamName = "@p0", Value = activationId},
                 new CustomQueryParameter {ParamName = "@p1", Value = error}
             };
 

@@ -5,6 +5,6 @@ namespace Persistence.TELNEREX.Repositories
         /// <summary>
         /// The entry is keyed by the activation id and holds only the error text.
         /// </summary>
-        void AddErrorEntry(int actiovationId, string error);
+        void AddErrorEntry(int activationId, string error);
     }
 }

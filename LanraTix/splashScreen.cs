@@ -6,11 +6,11 @@ namespace LanraTix
     /// <summary>
     /// Small borderless window that tells what the program is doing while it works.
     /// </summary>
-    public class splashSceen : Form
+    public class splashScreen : Form
     {
         private readonly Label lblText = new Label();
 
-        public splashSceen()
+        public splashScreen()
         {
             FormBorderStyle = FormBorderStyle.None;
             StartPosition = FormStartPosition.CenterScreen;
