@@ -60,8 +60,7 @@ namespace LanraTix
             sp.Show();
             sp.Update();
 
-            var allParameterValues = new object[2];
-            allParameterValues = mtbfCheckForUpdate.checkForUpdate("https://cdl.example/BIN/Support/GalraliaScriptTool/Update.xml");
+            var allParameterValues = mtbfCheckForUpdate.checkForUpdate("https://cdl.example/BIN/Support/GalraliaScriptTool/Update.xml");
 
             Version onlineVersion = (Version)allParameterValues[0];
             string downloadLink = (string)allParameterValues[1];
@@ -147,15 +146,13 @@ namespace LanraTix
 
         private void txtCustomerNr_KeyPress(object sender, KeyPressEventArgs e)
         {
-            char[] c = { (char)e.KeyChar };
-            string temp = "";
-            temp = mtbfValidateInput.inputKeyValidator(c[0], "int", "Customer #:");
+            string temp = mtbfValidateInput.inputKeyValidator(e.KeyChar, "int", "Customer #:");
             if (temp != "")
             {
                 e.Handled = true;
                 MessageBox.Show(temp, inputErrorText, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            if (c[0].CompareTo((char)13) == 0)
+            if (e.KeyChar.CompareTo((char)Keys.Return) == 0)
             {
                 txtPassword.Focus();
             }
@@ -767,7 +764,6 @@ namespace LanraTix
             radUTF8.Hide();
             radAnsi.Hide();
 
-            var result = $"{_userNo}:{_password}";
             ds = _restHttpClient.PostPutRequest<DataSet, UserPasswordDto>(
             new UserPasswordDto()
             {
@@ -797,7 +793,7 @@ namespace LanraTix
                 dataGridView1.Columns[6].Width = 85;
                 dataGridView1.Columns[7].Width = 85;
                 dataGridView1.Columns[5].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
-                dataGridView1.Columns[6].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight; ;
+                dataGridView1.Columns[6].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 dataGridView1.Columns[7].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
                 dataGridView1.Visible = true;
                 dataGridView1.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
@@ -914,10 +910,8 @@ namespace LanraTix
             {
                 execScript = dataGridView1.SelectedRows[0].Cells[3].Value.ToString();
                 isExportScript = System.Convert.ToBoolean(dataGridView1.SelectedRows[0].Cells[5].Value.ToString());
-                string ExecuteOnPOS = dataGridView1.SelectedRows[0].Cells[9].Value.ToString();
                 isPOSScript = (bool)dataGridView1.SelectedRows[0].Cells[9].Value;
                 isAvendoScript = false;
-                string ExecuteOnMBS = dataGridView1.SelectedRows[0].Cells[10].Value.ToString();
                 isMBSScript = (bool)dataGridView1.SelectedRows[0].Cells[10].Value;
             }
             GetParametersFromScript mtbfGetParams = new GetParametersFromScript();
@@ -1154,8 +1148,6 @@ namespace LanraTix
                     {
                         try
                         {
-                            string sqlLoginName = txtSqlLoginName.Text;
-                            string sqlLoginPassword = txtSqlLoginPassword.Text;
                             ds = mtbfConnectToSQLServer.runSelectScriptLocal("select ClientId, ClientAlias, [Database], convert(varchar(max), Clientid)+': '+ClientAlias IdAndAlias from g_Client", mtbfConnectToSQLServer.connectToSQLServerWithGalraliaAuthentication(server, instans, systemDatabase, ref ErrorMsg), ref ErrorMsg);
                         }
                         catch (Exception)
@@ -1184,8 +1176,7 @@ namespace LanraTix
         }
         private void txtPassword_KeyPress(object sender, KeyPressEventArgs e)
         {
-            char[] c = { (char)e.KeyChar };
-            if (c[0].CompareTo((char)13) == 0)
+            if (e.KeyChar.CompareTo((char)Keys.Return) == 0)
             {
                 btnLogIn_Click(sender, e);
             }
@@ -1223,10 +1214,6 @@ namespace LanraTix
 
         private void btnMultiSelect_Click(object sender, EventArgs e)
         {
-            foreach (var Row in lstBoxMultiSelect.SelectedItems)
-            {
-                var temp = (DataRowView)Row;
-            }
             if (cmbboxClientDatabase.Text != "")
             {
                 sp.setText("Script is running...");

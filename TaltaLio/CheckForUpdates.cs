@@ -8,9 +8,6 @@ namespace TaltaLio
         public Object[] checkForUpdate(string urlToXMLFile)
         {
             Object[] versions = new Object[2];
-            Version onlineVersion = null;
-
-            string xmlURL_Online_Link = "";
 
             //Setter i gang med å åpne opp XML-filen for å lese den
             XmlTextReader reader = new XmlTextReader(urlToXMLFile);
@@ -40,13 +37,11 @@ namespace TaltaLio
                                 switch (elementName)
                                 {
                                     case "version":
-                                        onlineVersion = new Version(reader.Value);
-                                        versions[0] = onlineVersion;
+                                        versions[0] = new Version(reader.Value);
                                         break;
                                     case "url":
-                                        xmlURL_Online_Link = reader.Value;
                                         //[0;1]: [Den newVersionModellen, og URLen]
-                                        versions[1] = xmlURL_Online_Link;
+                                        versions[1] = reader.Value;
                                         break;
                                    
                                 }

@@ -27,8 +27,6 @@ namespace TaltaLio
         /// <returns>Dataset fra metoden GetCustomer</returns>
         public DataSet MakeNewCustomer(long customerNumber, string customerName)
         {
-            DataSet thisdts = new DataSet();
-
             int customerPassword;
             using (RandomNumberGenerator rng = RandomNumberGenerator.Create())
             {
@@ -64,7 +62,6 @@ namespace TaltaLio
         /// <returns>Returnere ett datasett med Custoemr-infoen til en gitt kunde</returns>
         public DataSet GetCustomer(long customerNumber)
         {
-            DataSet thisdts = new DataSet();
             //Default scriptSupport spørring for å hente ut kunde
 
             string query = "select pk_CustomerID, customerNumber, customerName, customerPassword from telnerex_customer_new where customerNumber = @customerNumber";

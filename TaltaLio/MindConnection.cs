@@ -7,14 +7,12 @@ namespace TaltaLio
     {
         public Client mindClient()
         {
-            Client myClient = Client.Create();
-            return myClient;
+            return Client.Create();
         }
 
         public ICaseService mindClientServices(Client mindC)
         {
-            ICaseService service = mindC.GetService<ICaseService>();
-            return service;
+            return mindC.GetService<ICaseService>();
         }
 
         public ICase getMindCaseByCaseNumber(int caseNumber, ICaseService mindService)
@@ -32,8 +30,7 @@ namespace TaltaLio
 
         public string getCustomerNumberFromMindCase(ICase mindCase)
         {
-            string customerNumber = mindCase.CustomerId.ToString();
-            return customerNumber;
+            return mindCase.CustomerId.ToString();
         }
 
     }
