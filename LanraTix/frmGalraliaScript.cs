@@ -549,7 +549,7 @@ namespace LanraTix
             }
             getScripts(dataGridView1.RowCount);
         }
-        public void runScript2(string script, int ActivationID, string maxRuns, int runs, List<SqlParameter> parameters)
+        public void runScriptOnSelectedDatabases(string script, int ActivationID, string maxRuns, int runs, List<SqlParameter> parameters)
         {
             string ErrorMsg = "";
             SqlConnection conn;
@@ -1356,7 +1356,7 @@ namespace LanraTix
                     string maxRuns = dataGridView1.SelectedRows[0].Cells[7].Value.ToString();
                     int Runs = Convert.ToInt32(dataGridView1.SelectedRows[0].Cells[8].Value);
 
-                    runScript2(execScript, ActivationID, maxRuns, Runs, parameters);
+                    runScriptOnSelectedDatabases(execScript, ActivationID, maxRuns, Runs, parameters);
                 }
                 sp.Hide();
             }
